@@ -40,8 +40,6 @@ namespace LANNOTRA.Tests
             string[] log = null;
             DialogTests.RunDialog(delegate(Form form)
             {
-                form.Activate();
-                Application.DoEvents();
                 ((CheckBox)DialogTests.Find(form, "ckLogOption")).Checked = true;
                 slotStatus = OffLineIO.Config(1, DialogTests.Find(form, "ScanIO1").Text, dir, "87017.ini", 1, ref commandCount, ref cmdStatus);
                 row = DialogTests.Find(form, "SlotStatus1").Text;
