@@ -133,6 +133,7 @@ namespace LANNOTRA
             if (this.programName != null)
             {
                 this.statusBar.Text = (string)this.programName.GetValue("Path");
+                this.programName.Close();
             }
             else
             {
@@ -171,14 +172,15 @@ namespace LANNOTRA
                         if (ret == 0)
                         {
                             // Drops the first three characters of the reply. A shorter reply
-                            // throws here and the catch closes the port. A nonzero ret leaves the
-                            // label at "Empty".
+                            // throws here and the catch reopens the port for the next slots. A
+                            // nonzero ret leaves the label at "Empty".
                             this.lbScanIO[slotNo].Text = scanName.Substring(3);
                         }
                     }
                     catch (Exception)
                     {
                         IOAPI.uart_Close(this.usePort);
+                        IOAPI.uart_Open(this.usePort, 0x1c200, 8, 0, 1);
                     }
                 }
             }
@@ -361,9 +363,10 @@ namespace LANNOTRA
             // Room for 128 per-command results. commandCount says how many are filled.
             short[] cmdStatus = new short[0x80];
             string scanedModuleName = this.lbScanIO[slotNo].Text;
-            if ((scanedModuleName == null) || (scanedModuleName.Length < 3))
+            if ((scanedModuleName == null) || (scanedModuleName.Length < 3) || (scanedModuleName == "Empty"))
             {
                 MessageBox.Show("No Module At Slot " + slotNo.ToString(), "Configure Error");
+                return;
             }
             this.opDlg = new OpenFileDialog();
             this.opDlg.Filter = "INI Files (*.ini)|*.INI";

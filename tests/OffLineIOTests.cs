@@ -54,6 +54,33 @@ namespace LANNOTRA.Tests
             Assert.Equal(new string[] { "%0000080A00==>!00", "$002==>!00080A00" }, log);
         }
 
+        [Fact]
+        public void LoadConfigOnAnEmptySlotWarnsAndOpensNoFile()
+        {
+            System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+            string row = null;
+            DialogTests.RunDialog(delegate(Form form)
+            {
+                Timer close = new Timer();
+                close.Interval = 200;
+                close.Tick += delegate
+                {
+                    Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (top != form)
+                    {
+                        shown.Add(top.Text);
+                        top.Close();
+                    }
+                };
+                close.Start();
+                ((Button)DialogTests.Find(form, "Config3")).PerformClick();
+                close.Dispose();
+                row = DialogTests.Find(form, "SlotStatus3").Text;
+            });
+            Assert.Equal(new string[] { "Configure Error" }, shown.ToArray());
+            Assert.Equal("-", row);
+        }
+
         [Theory]
         [InlineData("ModuleName=87017|CmdCount=3|Cmd1=$002|Cmd2=$00X|Cmd3=$002", 3, new short[] { 0, 1, 3 })]
         [InlineData("ModuleName=87024|CmdCount=1|Cmd1=$002", 7, new short[] { 3 })]
