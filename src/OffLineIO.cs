@@ -44,7 +44,7 @@ namespace LANNOTRA
             {
                 result.SlotStatus = Send(port, slot, file.Commands, cmdStatus);
             }
-            EventCenter.Raise((short)slot, result);
+            EventCenter.Raise(slot, result);
             return result.SlotStatus;
         }
 

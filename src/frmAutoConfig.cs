@@ -4,7 +4,6 @@ namespace LANNOTRA
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.IO;
     using System.Reflection;
     using System.Threading;
     using System.Windows.Forms;
@@ -145,12 +144,11 @@ namespace LANNOTRA
             {
                 // Visits slots slotBase through slotBase + slot count - 1. These same numbers
                 // index the per-slot arrays.
-                for (byte slotNo = this.slotBase; slotNo < (Platform.GetSlotCount() + this.slotBase); slotNo = (byte)(slotNo + 1))
+                for (byte slotNo = this.slotBase; slotNo < (Platform.GetSlotCount() + this.slotBase); slotNo++)
                 {
                     try
                     {
                         short cmdStatus = 0;
-                        short ret = 0;
                         string scanName = string.Empty;
                         short pos = 0;
                         CmdDebug cSend = new CmdDebug("GetModuleName");
@@ -168,7 +166,7 @@ namespace LANNOTRA
                         // Switch the backplane to this slot first so the command reaches that
                         // module.
                         Platform.ChangeToSlot(slotNo);
-                        ret = IOAPI.doDCONCmd(io, cSend, ref cmdStatus, "$00M", ref scanName, ref pos);
+                        short ret = IOAPI.doDCONCmd(io, cSend, ref cmdStatus, "$00M", ref scanName, ref pos);
                         if (ret == 0)
                         {
                             // Drops the first three characters of the reply. A shorter reply
@@ -192,10 +190,9 @@ namespace LANNOTRA
 
         private void LoadVer()
         {
-            Assembly assem = Assembly.GetExecutingAssembly();
-            AssemblyName assemName = assem.GetName();
-            this.assemName = assemName.Name;
-            this.assemVer = assemName.Version.ToString();
+            AssemblyName assemblyName = Assembly.GetExecutingAssembly().GetName();
+            this.assemName = assemblyName.Name;
+            this.assemVer = assemblyName.Version.ToString();
             this.lstAbout.Items.Add(this.assemName + ".dll Version :" + this.assemVer);
             this.lstAbout.Items.Add("CommuIO.dll Version :" + IOAPI.GetVersion().ToString());
             this.lstAbout.Items.Add("Platform.dll Version :" + Platform.GetVersion().ToString());
@@ -212,16 +209,16 @@ namespace LANNOTRA
                     case 4:
                         // Grades 0 and 4 both update the status bar. Only grade 0 goes to the log,
                         // and only with "Log All Commands" checked.
-                        if (((this.ckLogOption.Checked) && (grade == 0)))
+                        if (this.ckLogOption.Checked && (grade == 0))
                         {
-                            this.lstEvent.Items.Add(((((title + "==>") + message)) as object));
+                            this.lstEvent.Items.Add((title + "==>") + message);
                         }
                         this.statusBar.Text = (title + "==>") + message;
                         break;
 
                     case 1:
                         MessageBox.Show(message, title);
-                        this.lstEvent.Items.Add(((((title + "==>") + message)) as object));
+                        this.lstEvent.Items.Add((title + "==>") + message);
                         break;
 
                     case 2:
@@ -385,10 +382,9 @@ namespace LANNOTRA
             {
                 try
                 {
-                    string s = this.opDlg.FileName;
                     // Splits off the file name. "C:\cfg\a.ini" gives Dir "C:\cfg\" and fName
                     // "a.ini".
-                    string[] fLen = s.Split(new char[] { '\\' });
+                    string[] fLen = this.opDlg.FileName.Split(new char[] { '\\' });
                     string fName = fLen[fLen.Length - 1];
                     Dir = string.Empty;
                     for (int i = 0; i < (fLen.Length - 1); i++)
@@ -397,8 +393,8 @@ namespace LANNOTRA
                     }
                     this.savePath = Dir;
                     this.lstEvent.Items.Add(Dir + fName);
-                    slotStatus = OffLineIO.Config((short)1, scanedModuleName, this.savePath, fName, (byte)slotNo, ref commandCount, ref cmdStatus);
-                    this.lstEvent.Items.Add(string.Concat(new object[] { "slotStatus ", slotStatus, "  ", commandCount }));
+                    slotStatus = OffLineIO.Config(1, scanedModuleName, this.savePath, fName, (byte)slotNo, ref commandCount, ref cmdStatus);
+                    this.lstEvent.Items.Add("slotStatus " + slotStatus + "  " + commandCount);
                     // The returned status must be a valid index into SlotStatusStr.
                     this.lbSlotStatus[slotNo].Text = SlotStatusStr[slotStatus];
                     // Discards the path and summary lines just added, leaving only the per-command
@@ -413,7 +409,7 @@ namespace LANNOTRA
                 }
                 catch (Exception exc)
                 {
-                    this.lstEvent.Items.Add("exception " + ((object)exc));
+                    this.lstEvent.Items.Add("exception " + exc);
                     Console.WriteLine(exc.Message);
                 }
             }
@@ -441,8 +437,7 @@ namespace LANNOTRA
             {
                 try
                 {
-                    string s = opDlg.FileName;
-                    string[] fLen = s.Split(new char[] { '\\' });
+                    string[] fLen = opDlg.FileName.Split(new char[] { '\\' });
                     string fName = fLen[fLen.Length - 1];
                     Dir = string.Empty;
                     for (int i = 0; i < (fLen.Length - 1); i++)
@@ -757,7 +752,7 @@ namespace LANNOTRA
 
         protected override void Dispose(bool disposing)
         {
-            if ((disposing && (this.components != null)))
+            if (disposing && (this.components != null))
             {
                 this.components.Dispose();
             }
