@@ -88,7 +88,7 @@ namespace LANNOTRA
             io.useTimeout = 100;
             io.slotLocate = slot;
             io.usePort = port;
-            IOAPI.uart_Open(port, 0x1c200, 8, 0, 1);
+            IOAPI.uart_Open(port, 115200, 8, 0, 1);
             Platform.ChangeToSlot(slot);
             for (int i = 0; i < commands.Count; i++)
             {

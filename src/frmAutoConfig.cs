@@ -138,9 +138,9 @@ namespace LANNOTRA
             {
                 this.statusBar.Text = "Do not have value";
             }
-            // Scan only runs when the open returns 0: 0x1c200 is 115200 baud, with 8 data bits,
-            // parity 0 and 1 stop bit.
-            if (IOAPI.uart_Open(this.usePort, 0x1c200, 8, 0, 1) == 0)
+            // Scan only runs when the open returns 0: 115200 baud, 8 data bits, parity 0 and 1 stop
+            // bit.
+            if (IOAPI.uart_Open(this.usePort, 115200, 8, 0, 1) == 0)
             {
                 // Visits slots slotBase through slotBase + slot count - 1. These same numbers
                 // index the per-slot arrays.
@@ -178,7 +178,7 @@ namespace LANNOTRA
                     catch (Exception)
                     {
                         IOAPI.uart_Close(this.usePort);
-                        IOAPI.uart_Open(this.usePort, 0x1c200, 8, 0, 1);
+                        IOAPI.uart_Open(this.usePort, 115200, 8, 0, 1);
                     }
                 }
             }
@@ -277,7 +277,7 @@ namespace LANNOTRA
                 this.tabAutoConfig.TabPages[0].Controls.Add(this.lbConfigID[i]);
                 this.lbSlotIndex[i] = new Label();
                 this.lbSlotIndex[i].Font = new Font("Tahoma", 12f, this.Font.Style);
-                this.lbSlotIndex[i].Width = 0x37;
+                this.lbSlotIndex[i].Width = 55;
                 this.lbSlotIndex[i].Height = height;
                 this.lbSlotIndex[i].Name = "SlotIndex" + i.ToString();
                 this.lbSlotIndex[i].Text = "Slot:" + i.ToString();
@@ -358,7 +358,7 @@ namespace LANNOTRA
             short slotStatus = 0;
             short commandCount = 0;
             // Room for 128 per-command results. commandCount says how many are filled.
-            short[] cmdStatus = new short[0x80];
+            short[] cmdStatus = new short[128];
             string scanedModuleName = this.lbScanIO[slotNo].Text;
             if ((scanedModuleName == null) || (scanedModuleName.Length < 3) || (scanedModuleName == "Empty"))
             {

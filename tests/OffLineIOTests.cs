@@ -35,7 +35,7 @@ namespace LANNOTRA.Tests
             string dir = WriteIni("87017.ini", "; restores slot 1|ModuleName=87017|CmdCount=2|Cmd1=%0000080A00|Cmd2=$002");
             short slotStatus = -1;
             short commandCount = 0;
-            short[] cmdStatus = new short[0x80];
+            short[] cmdStatus = new short[128];
             string row = null;
             string[] log = null;
             DialogTests.RunDialog(delegate(Form form)
@@ -91,7 +91,7 @@ namespace LANNOTRA.Tests
         {
             string dir = WriteIni("slot1.ini", lines);
             short commandCount = 0;
-            short[] cmdStatus = new short[0x80];
+            short[] cmdStatus = new short[128];
             EventCenter.doConfigEvent += new EventCenter.ConfigEventHandler(this.OnConfigEvent);
             short slotStatus = OffLineIO.Config(1, "87017", dir, "slot1.ini", 1, ref commandCount, ref cmdStatus);
             EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(this.OnConfigEvent);
