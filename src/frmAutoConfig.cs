@@ -43,8 +43,8 @@ namespace LANNOTRA
         public string assemName = string.Empty;
         public string assemVer = string.Empty;
         public string protoVer = string.Empty;
-        private RegistryKey programName;
-        private RegistryKey start;
+        private RegistryKey programKey;
+        private RegistryKey userKey;
         private string savePath = string.Empty;
         /// <summary>
         /// Indexed by the slot status code from OffLineIO.Config or AutoConfigStruct.SlotStatus, so
@@ -127,12 +127,12 @@ namespace LANNOTRA
 
         private void frmAutoConfig_Load(object sender, EventArgs e)
         {
-            this.start = Registry.CurrentUser;
-            this.programName = this.start.OpenSubKey(this.keyPathString);
-            if (this.programName != null)
+            this.userKey = Registry.CurrentUser;
+            this.programKey = this.userKey.OpenSubKey(this.keyPathString);
+            if (this.programKey != null)
             {
-                this.statusBar.Text = (string)this.programName.GetValue("Path");
-                this.programName.Close();
+                this.statusBar.Text = (string)this.programKey.GetValue("Path");
+                this.programKey.Close();
             }
             else
             {
@@ -340,9 +340,9 @@ namespace LANNOTRA
                     Document.SetAutoConfigPath(Document.autoConfigPath);
                     // Same key frmAutoConfig_Load reads into the status bar. CreateSubKey opens it
                     // if it already exists.
-                    this.programName = this.start.CreateSubKey(this.keyPathString);
-                    this.programName.SetValue("Path", Document.autoConfigPath);
-                    this.programName.Close();
+                    this.programKey = this.userKey.CreateSubKey(this.keyPathString);
+                    this.programKey.SetValue("Path", Document.autoConfigPath);
+                    this.programKey.Close();
                 }
             }
             catch (Exception exc)
