@@ -58,7 +58,7 @@ namespace LANNOTRA
         private int slotCount;
         private bool activated = false;
         private short[] slotConfigStatus;
-        private Button[] lbConfigID;
+        private Button[] btnConfigID;
         private Label[] lbSlotIndex;
         private Label[] lbSlotStatus;
         private Label[] lbScanIO;
@@ -255,26 +255,26 @@ namespace LANNOTRA
             // exceed 8.
             this.slotCount = 7;
             this.slotConfigStatus = new short[this.slotCount + 1];
-            this.lbConfigID = new Button[this.slotCount + 1];
+            this.btnConfigID = new Button[this.slotCount + 1];
             this.lbSlotIndex = new Label[this.slotCount + 1];
             this.lbSlotStatus = new Label[this.slotCount + 1];
             this.lbScanIO = new Label[this.slotCount + 1];
             for (int i = this.slotBase; i < (Platform.GetSlotCount() + this.slotBase); i++)
             {
-                this.lbConfigID[i] = new Button();
-                this.lbConfigID[i].Font = new Font("Tahoma", 12f, this.Font.Style);
-                this.lbConfigID[i].Width = 100;
-                this.lbConfigID[i].Height = height;
+                this.btnConfigID[i] = new Button();
+                this.btnConfigID[i].Font = new Font("Tahoma", 12f, this.Font.Style);
+                this.btnConfigID[i].Width = 100;
+                this.btnConfigID[i].Height = height;
                 // The slot number is stored here and parsed back in LoadConfigHandle to pick the
                 // row.
-                this.lbConfigID[i].Tag = i;
-                this.lbConfigID[i].Text = "Load Config.";
-                this.lbConfigID[i].Name = "Config" + i.ToString();
+                this.btnConfigID[i].Tag = i;
+                this.btnConfigID[i].Text = "Load Config.";
+                this.btnConfigID[i].Name = "Config" + i.ToString();
                 // Rows are 35 px apart from y = 40. With slotBase 1, slot 3 sits at 40 + 2 * 35 =
                 // 110.
-                this.lbConfigID[i].Location = new Point(10, 40 + ((i - this.slotBase) * hStep));
-                this.lbConfigID[i].Click += new EventHandler(this.LoadConfigHandle);
-                this.tabAutoConfig.TabPages[0].Controls.Add(this.lbConfigID[i]);
+                this.btnConfigID[i].Location = new Point(10, 40 + ((i - this.slotBase) * hStep));
+                this.btnConfigID[i].Click += new EventHandler(this.LoadConfigHandle);
+                this.tabAutoConfig.TabPages[0].Controls.Add(this.btnConfigID[i]);
                 this.lbSlotIndex[i] = new Label();
                 this.lbSlotIndex[i].Font = new Font("Tahoma", 12f, this.Font.Style);
                 this.lbSlotIndex[i].Width = 55;
@@ -468,7 +468,7 @@ namespace LANNOTRA
                     {
                         // The configuration ID is shown only when the result carries commands, so
                         // the button otherwise keeps its text.
-                        this.lbConfigID[slot].Text = configStruct.ConfigID;
+                        this.btnConfigID[slot].Text = configStruct.ConfigID;
                     }
                     // Status code in two hex digits plus text: code 3 gives "[03h] Configuration
                     // failed".
