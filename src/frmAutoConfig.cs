@@ -29,7 +29,7 @@ namespace LANNOTRA
         private TabPage tbEvent;
         private Button btnClear;
         private SaveFileDialog svDlg;
-        private Button btnLoadConfig;
+        private Button btnSetIniPath;
         private TabControl tabAutoConfig;
         private TabPage tbAutoConfig;
         private Button btnCancel;
@@ -305,11 +305,11 @@ namespace LANNOTRA
                 this.lbScanIO[i].Location = new Point(500, 40 + ((i - this.slotBase) * hStep));
                 this.tabAutoConfig.TabPages[0].Controls.Add(this.lbScanIO[i]);
             }
-            // Keeps the comment list above the load button: 0x155 (341) - 30 = 311.
-            this.lstComment.Height = this.btnLoadConfig.Top - 30;
+            // Keeps the comment list above the INI path button: 0x155 (341) - 30 = 311.
+            this.lstComment.Height = this.btnSetIniPath.Top - 30;
         }
 
-        private void btnLoadConfig_Click(object sender, EventArgs e)
+        private void btnSetIniPath_Click(object sender, EventArgs e)
         {
             // FolderBrowserDialog needs an STA thread. As a background thread it does not keep the
             // process alive, and the dialog is not modal to this form.
@@ -539,7 +539,7 @@ namespace LANNOTRA
             this.btnOK.Visible = s;
             this.btnCancel.Visible = s;
             this.lstComment.Visible = s;
-            this.btnLoadConfig.Visible = !s;
+            this.btnSetIniPath.Visible = !s;
             this.lbConfigIO.Visible = !s;
             this.lbSlot.Visible = !s;
             this.lbConfigStatus.Visible = !s;
@@ -577,7 +577,7 @@ namespace LANNOTRA
             this.tbEvent = new TabPage();
             this.btnClear = new Button();
             this.svDlg = new SaveFileDialog();
-            this.btnLoadConfig = new Button();
+            this.btnSetIniPath = new Button();
             this.tabAutoConfig = new TabControl();
             this.tbAutoConfig = new TabPage();
             this.btnCancel = new Button();
@@ -665,13 +665,13 @@ namespace LANNOTRA
             this.btnClear.Click += new EventHandler(this.btnClear_Click);
             this.svDlg.FileName = "Cmd_Config";
             this.svDlg.Filter = "*.txt | *.csv";
-            this.btnLoadConfig.Font = new Font("Tahoma", 12f, FontStyle.Bold);
-            this.btnLoadConfig.Location = new Point(0x81, 0x155);
-            this.btnLoadConfig.Name = "btnLoadConfig";
-            this.btnLoadConfig.Size = new Size(0x125, 0x22);
-            this.btnLoadConfig.TabIndex = 0x29;
-            this.btnLoadConfig.Text = "Set Auto Configuration INI Path";
-            this.btnLoadConfig.Click += new EventHandler(this.btnLoadConfig_Click);
+            this.btnSetIniPath.Font = new Font("Tahoma", 12f, FontStyle.Bold);
+            this.btnSetIniPath.Location = new Point(0x81, 0x155);
+            this.btnSetIniPath.Name = "btnSetIniPath";
+            this.btnSetIniPath.Size = new Size(0x125, 0x22);
+            this.btnSetIniPath.TabIndex = 0x29;
+            this.btnSetIniPath.Text = "Set Auto Configuration INI Path";
+            this.btnSetIniPath.Click += new EventHandler(this.btnSetIniPath_Click);
             this.tabAutoConfig.Controls.Add(this.tbAutoConfig);
             this.tabAutoConfig.Controls.Add(this.tbEvent);
             this.tabAutoConfig.Controls.Add(this.tbAbout);
@@ -729,7 +729,7 @@ namespace LANNOTRA
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(0x271, 0x19f);
-            base.Controls.Add(this.btnLoadConfig);
+            base.Controls.Add(this.btnSetIniPath);
             base.Controls.Add(this.tabAutoConfig);
             base.Controls.Add(this.statusBar);
             base.Controls.Add(this.btnExit);
