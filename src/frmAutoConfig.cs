@@ -384,12 +384,12 @@ namespace LANNOTRA
                 {
                     // Splits off the file name. "C:\cfg\a.ini" gives Dir "C:\cfg\" and fName
                     // "a.ini".
-                    string[] fLen = this.opDlg.FileName.Split(new char[] { '\\' });
-                    string fName = fLen[fLen.Length - 1];
+                    string[] pathParts = this.opDlg.FileName.Split(new char[] { '\\' });
+                    string fName = pathParts[pathParts.Length - 1];
                     Dir = string.Empty;
-                    for (int i = 0; i < (fLen.Length - 1); i++)
+                    for (int i = 0; i < (pathParts.Length - 1); i++)
                     {
-                        Dir = Dir + fLen[i] + @"\";
+                        Dir = Dir + pathParts[i] + @"\";
                     }
                     this.savePath = Dir;
                     this.lstEvent.Items.Add(Dir + fName);
@@ -437,12 +437,12 @@ namespace LANNOTRA
             {
                 try
                 {
-                    string[] fLen = opDlg.FileName.Split(new char[] { '\\' });
-                    string fName = fLen[fLen.Length - 1];
+                    string[] pathParts = opDlg.FileName.Split(new char[] { '\\' });
+                    string fName = pathParts[pathParts.Length - 1];
                     Dir = string.Empty;
-                    for (int i = 0; i < (fLen.Length - 1); i++)
+                    for (int i = 0; i < (pathParts.Length - 1); i++)
                     {
-                        Dir = Dir + fLen[i] + @"\";
+                        Dir = Dir + pathParts[i] + @"\";
                     }
                     this.savePath = Dir;
                     this.lstEvent.Items.Add(Dir + fName);
