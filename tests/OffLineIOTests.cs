@@ -1,6 +1,7 @@
 namespace LANNOTRA.Tests
 {
     using System;
+    using System.Collections.Generic;
     using System.IO;
     using System.Windows.Forms;
     using Xunit;
@@ -57,7 +58,7 @@ namespace LANNOTRA.Tests
         [Fact]
         public void LoadConfigOnAnEmptySlotWarnsAndOpensNoFile()
         {
-            System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+            List<string> shown = new List<string>();
             string row = null;
             DialogTests.RunDialog(delegate(Form form)
             {
